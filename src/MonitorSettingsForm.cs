@@ -30,8 +30,10 @@ public sealed class MonitorSettingsForm : Form
         // CellEndEdit finds the setting by this tag on the cell left of the edited one, so the tag
         // strings here and there must match exactly.
         dataGridView1.Rows[rownum].Cells[0].Tag = "cpuUsage";
+        // Number values are put in as text, so that an edit stays text until CellEndEdit converts
+        // it; a number value would make the grid parse the edit itself and skip CellEndEdit.
         dataGridView1.Rows[rownum].Cells[1].Value
-            = AppState.Settings.Get().SUPERVISES;
+            = AppState.Settings.GetSettings().SUPERVISES.ToString();
 
         ++rownum;
 
@@ -55,7 +57,7 @@ public sealed class MonitorSettingsForm : Form
                 = (AppState.lanselect == 0) ? "CPU" : "CPU";
             rowCPUState.Cells.Add(CPUState_Cell0);
 
-            CPUState_Cell1.Value = AppState.Settings.Get().FLGCPU;
+            CPUState_Cell1.Value = AppState.Settings.GetSettings().FLGCPU;
             rowCPUState.Cells.Add(CPUState_Cell1);
 
             // The row object is disposed when the using block ends, after Rows.Add has taken it,
@@ -70,7 +72,7 @@ public sealed class MonitorSettingsForm : Form
             = (AppState.lanselect == 0) ? "■" : "■";
         dataGridView1.Rows[rownum].Cells[0].Tag = "cpuMax";
         dataGridView1.Rows[rownum].Cells[1].Value
-            = AppState.Settings.Get().USEAGECPU;
+            = AppState.Settings.GetSettings().USEAGECPU.ToString();
 
         ++rownum;
 
@@ -92,7 +94,7 @@ public sealed class MonitorSettingsForm : Form
                 = (AppState.lanselect == 0) ? "Network Upload" : "通信上传";
             rowNetUPState.Cells.Add(NetUPState_Cell0);
 
-            NetUPState_Cell1.Value = AppState.Settings.Get().FLGNETUP;
+            NetUPState_Cell1.Value = AppState.Settings.GetSettings().FLGNETUP;
             rowNetUPState.Cells.Add(NetUPState_Cell1);
 
             dataGridView1.Rows.Add(rowNetUPState);
@@ -105,7 +107,7 @@ public sealed class MonitorSettingsForm : Form
             = (AppState.lanselect == 0) ? "■" : "■";
         dataGridView1.Rows[rownum].Cells[0].Tag = "NetUp";
         dataGridView1.Rows[rownum].Cells[1].Value
-            = AppState.Settings.Get().NETUP;
+            = AppState.Settings.GetSettings().NETUP.ToString();
 
         ++rownum;
 
@@ -127,7 +129,7 @@ public sealed class MonitorSettingsForm : Form
                 = (AppState.lanselect == 0) ? "Network download" : "通信下载";
             rowNetDownState.Cells.Add(NetDownState_Cell0);
 
-            NetDownState_Cell1.Value = AppState.Settings.Get().FLGNETDOWN;
+            NetDownState_Cell1.Value = AppState.Settings.GetSettings().FLGNETDOWN;
             rowNetDownState.Cells.Add(NetDownState_Cell1);
 
             dataGridView1.Rows.Add(rowNetDownState);
@@ -140,7 +142,7 @@ public sealed class MonitorSettingsForm : Form
             = (AppState.lanselect == 0) ? "■" : "■";
         dataGridView1.Rows[rownum].Cells[0].Tag = "NetDown";
         dataGridView1.Rows[rownum].Cells[1].Value
-            = AppState.Settings.Get().NETDOWN;
+            = AppState.Settings.GetSettings().NETDOWN.ToString();
 
         ++rownum;
 
@@ -162,7 +164,7 @@ public sealed class MonitorSettingsForm : Form
                 = (AppState.lanselect == 0) ? "Shutdown and reboot" : "关闭井重新执行";
             RebootState.Cells.Add(RebootState_Cell0);
 
-            RebootState_Cell1.Value = AppState.Settings.Get().REBOOT;
+            RebootState_Cell1.Value = AppState.Settings.GetSettings().REBOOT;
             RebootState.Cells.Add(RebootState_Cell1);
 
             dataGridView1.Rows.Add(RebootState);
@@ -189,7 +191,7 @@ public sealed class MonitorSettingsForm : Form
                 (AppState.lanselect == 0) ? "* Cancel shutdown and reboot *" : "< 关闭•再执行 解除 >";
             CancelStateRow.Cells.Add(CancelState_Cell0);
 
-            CancelState_Cell1.Value = AppState.Settings.Get().CANCEL;
+            CancelState_Cell1.Value = AppState.Settings.GetSettings().CANCEL;
             CancelStateRow.Cells.Add(CancelState_Cell1);
 
             dataGridView1.Rows.Add(CancelStateRow);
@@ -218,21 +220,21 @@ public sealed class MonitorSettingsForm : Form
             // Configure CPU loading warning state control.
             if (tep.ToString() == "cpuUsageState")
             {
-                AppState.Settings.Get().FLGCPU
+                AppState.Settings.GetSettings().FLGCPU
                     = Convert.ToBoolean(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
             }
 
             // Configure the network upload warning state control.
             if (tep.ToString() == "flgNetUp")
             {
-                AppState.Settings.Get().FLGNETUP
+                AppState.Settings.GetSettings().FLGNETUP
                     = Convert.ToBoolean(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
             }
 
             // Configure the network download warning state control.
             if (tep.ToString() == "flgNetDown")
             {
-                AppState.Settings.Get().FLGNETDOWN
+                AppState.Settings.GetSettings().FLGNETDOWN
                     = Convert.ToBoolean(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
             }
 
@@ -240,42 +242,42 @@ public sealed class MonitorSettingsForm : Form
             // message and the setting keeps its old value.
             if (tep.ToString() == "cpuUsage")
             {
-                AppState.Settings.Get().SUPERVISES
+                AppState.Settings.GetSettings().SUPERVISES
                     = Convert.ToInt32(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
             }
 
             // Configure the state for CPU sending out warning. 
             if (tep.ToString() == "cpuMax")
             {
-                AppState.Settings.Get().USEAGECPU
+                AppState.Settings.GetSettings().USEAGECPU
                     = Convert.ToInt32(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
             }
 
             // Configure the state for Net Up sending out warning. 
             if (tep.ToString() == "NetUp")
             {
-                AppState.Settings.Get().NETUP
+                AppState.Settings.GetSettings().NETUP
                     = Convert.ToInt32(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
             }
 
             // Configure the state for Net Down sending out warning. 
             if (tep.ToString() == "NetDown")
             {
-                AppState.Settings.Get().NETDOWN
+                AppState.Settings.GetSettings().NETDOWN
                     = Convert.ToInt32(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
             }
 
             // Configure the state for rebootable. 
             if (tep.ToString() == "_BootServer")
             {
-                AppState.Settings.Get().REBOOT
+                AppState.Settings.GetSettings().REBOOT
                     = Convert.ToBoolean(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
             }
 
             // Configure the state for Cancelable reboot. 
             if (tep.ToString() == "_CancelServer")
             {
-                AppState.Settings.Get().CANCEL
+                AppState.Settings.GetSettings().CANCEL
                     = Convert.ToBoolean(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
             }
 
@@ -302,8 +304,7 @@ public sealed class MonitorSettingsForm : Form
     }
 
     /// <summary>
-    /// Settings are saved however the form closes, and DialogResult is set to OK only here, after
-    /// the No set in Load.
+    /// Settings are saved however the form closes, and DialogResult is set to OK only here.
     /// </summary>
     private void MonitorSettingsForm_FormClosed(object sender, FormClosedEventArgs e)
     {
@@ -313,10 +314,6 @@ public sealed class MonitorSettingsForm : Form
     }
     private void MonitorSettingsForm_Load(object sender, EventArgs e)
     {
-        // Stays No unless the form goes through FormClosed.
-        DialogResult = DialogResult.No;
-
-        ShowInTaskbar = false;
         // Load from the caller's position. 
         if (Owner.Visible)
         {   // Location of caller's form.  
@@ -324,14 +321,14 @@ public sealed class MonitorSettingsForm : Form
             // If the form would reach past the saved width WH.W, it is moved left so its right
             // edge lines up with the owner's right edge. Example: owner at X=800 and 300 wide,
             // form 400 wide, WH.W=1000: 800+400 > 1000, so Left = 800-(400-300) = 700.
-            Left = (Left + Width) > AppState.Settings.Get().WH.W
+            Left = (Left + Width) > AppState.Settings.GetSettings().WH.W
                 ? (Left - (Width - Owner.Width)) : Left;
             Top = Owner.Location.Y;
         }
         else
         {
-            Left = AppState.Settings.Get().LOCATION.X;
-            Top = AppState.Settings.Get().LOCATION.Y;
+            Left = AppState.Settings.GetSettings().LOCATION.X;
+            Top = AppState.Settings.GetSettings().LOCATION.Y;
         }
 
         // Adjust column width automatically.
@@ -454,6 +451,7 @@ public sealed class MonitorSettingsForm : Form
         this.MaximizeBox = false;
         this.MinimizeBox = false;
         this.Name = StringResolver.DecodeString(-1042214652);
+        this.ShowInTaskbar = false;
         this.FormClosed += new FormClosedEventHandler(this.MonitorSettingsForm_FormClosed);
         this.Load += new EventHandler(this.MonitorSettingsForm_Load);
         ((System.ComponentModel.ISupportInitialize)(this.dataGridView1)).EndInit();

@@ -28,12 +28,12 @@ public sealed class ResumeProcessForm : Form
     private void List_init()
     {
         // A null or empty saved list leaves the grid with no rows.
-        if (AppState.Settings.Get().RESUMPROCESS != null
-            && AppState.Settings.Get().RESUMPROCESS.Count > 0)
+        if (AppState.Settings.GetSettings().RESUMPROCESS != null
+            && AppState.Settings.GetSettings().RESUMPROCESS.Count > 0)
         {
-            for (int ii = 0; ii < AppState.Settings.Get().RESUMPROCESS.Count; ii++)
+            for (int ii = 0; ii < AppState.Settings.GetSettings().RESUMPROCESS.Count; ii++)
             {
-                var retum = AppState.Settings.Get().RESUMPROCESS[ii];
+                var retum = AppState.Settings.GetSettings().RESUMPROCESS[ii];
                 // Entries with a blank path are skipped, matching the rule in FormClosed that
                 // drops blank paths when saving.
                 if (retum.ProcessPath == null || retum.ProcessPath.Trim() == string.Empty) { continue; }
@@ -41,13 +41,13 @@ public sealed class ResumeProcessForm : Form
                 // the saved values just after.
                 int row = dataGridView1.Rows.Add();
                 dataGridView1.Rows[row].Cells[0].Value
-                    = AppState.Settings.Get().RESUMPROCESS[ii].Enable;
+                    = AppState.Settings.GetSettings().RESUMPROCESS[ii].Enable;
                 dataGridView1.Rows[row].Cells[1].Value
-                    = AppState.Settings.Get().RESUMPROCESS[ii].ProcessPath;
+                    = AppState.Settings.GetSettings().RESUMPROCESS[ii].ProcessPath;
                 dataGridView1.Rows[row].Cells[2].Value
-                    = AppState.Settings.Get().RESUMPROCESS[ii].Cmd;
+                    = AppState.Settings.GetSettings().RESUMPROCESS[ii].Cmd;
                 dataGridView1.Rows[row].Cells[3].Value
-                    = AppState.Settings.Get().RESUMPROCESS[ii].Sync;
+                    = AppState.Settings.GetSettings().RESUMPROCESS[ii].Sync;
             }
         }
     }
@@ -64,19 +64,18 @@ public sealed class ResumeProcessForm : Form
     }
     private void ResumeProcessForm_Load(object sender, EventArgs e)
     {
-        ShowInTaskbar = false;
         // Load from the caller's position. 
         if (Owner.Visible)
         {   // Location of caller's form.
             Left = Owner.Location.X;
-            Left = (Left + Width) > AppState.Settings.Get().WH.W
+            Left = (Left + Width) > AppState.Settings.GetSettings().WH.W
                 ? (Left - (Width - Owner.Width)) : Left;
             Top = Owner.Location.Y;
         }
         else
         {
-            Left = AppState.Settings.Get().LOCATION.X;
-            Top = AppState.Settings.Get().LOCATION.Y;
+            Left = AppState.Settings.GetSettings().LOCATION.X;
+            Top = AppState.Settings.GetSettings().LOCATION.Y;
         }
 
         // Show the pending notification.
@@ -140,7 +139,7 @@ public sealed class ResumeProcessForm : Form
 
         // The saved list is rebuilt from the grid, so rows removed in the grid are dropped from
         // the settings.
-        AppState.Settings.Get().RESUMPROCESS.Clear();
+        AppState.Settings.GetSettings().RESUMPROCESS.Clear();
 
         // Enum on list box.
         for (int ii = 0; ii < dataGridView1.RowCount; ii++)
@@ -158,7 +157,7 @@ public sealed class ResumeProcessForm : Form
             // and not stored.
             if (RESUMPROCESSInstance.ProcessPath.Trim() == string.Empty) { continue; }
 
-            AppState.Settings.Get().RESUMPROCESS.Add(RESUMPROCESSInstance);
+            AppState.Settings.GetSettings().RESUMPROCESS.Add(RESUMPROCESSInstance);
         }
 
         // Save configuration. 
@@ -206,7 +205,6 @@ public sealed class ResumeProcessForm : Form
         // 
         // dataGridView1
         // 
-        this.dataGridView1.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
         this.dataGridView1.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.AllCells;
         columnHeadersStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
         columnHeadersStyle.BackColor = SystemColors.Control;
@@ -222,6 +220,7 @@ public sealed class ResumeProcessForm : Form
             this.columnPath,
             this.columnCmd,
             this.columnSync});
+        this.dataGridView1.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
         defaultStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
         defaultStyle.BackColor = SystemColors.Window;
         defaultStyle.Font = new Font(StringResolver.DecodeString(-1042214544), 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
@@ -243,6 +242,7 @@ public sealed class ResumeProcessForm : Form
         this.dataGridView1.RowTemplate.Height = 21;
         this.dataGridView1.CellMouseDown += new DataGridViewCellMouseEventHandler(this.dataGridView1_CellMouseDown);
         this.dataGridView1.RowsAdded += new DataGridViewRowsAddedEventHandler(this.dataGridView1_RowsAdded);
+        this.dataGridView1.DataError += new DataGridViewDataErrorEventHandler(this.dataGridView1_DataError);
         // 
         // columnEnable
         // 
@@ -277,6 +277,7 @@ public sealed class ResumeProcessForm : Form
         this.MaximizeBox = false;
         this.MinimizeBox = false;
         this.Name = StringResolver.DecodeString(-1042214760);
+        this.ShowInTaskbar = false;
         this.FormClosed += new FormClosedEventHandler(this.ResumeProcessForm_FormClosed);
         this.Load += new EventHandler(this.ResumeProcessForm_Load);
         ((System.ComponentModel.ISupportInitialize)(this.dataGridView1)).EndInit();
