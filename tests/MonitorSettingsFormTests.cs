@@ -44,8 +44,9 @@ public class MonitorSettingsFormTests
             Edit(grid, 11, true);
         });
 
-        Assert.Equal(150, TestSettings.Saved(path).NETUP);
-        Assert.True(TestSettings.Saved(path).REBOOT);
+        NorroLin.Settings saved = TestSettings.Saved(path);
+        Assert.Equal(150, saved.NETUP);
+        Assert.True(saved.REBOOT);
     }
 
     [Fact]
