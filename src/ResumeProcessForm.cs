@@ -117,9 +117,8 @@ public sealed class ResumeProcessForm : Form
                 = System.Convert.ToString(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
             if (ofd.ShowDialog() == DialogResult.OK)
             {
-                // A row whose Enable box is unticked gets a new blank row added below it before
-                // the path is written.
-                if (!System.Convert.ToBoolean(dataGridView1.Rows[e.RowIndex].Cells[0].Value))
+                // The new row first gets a real row added in its place, which takes the path.
+                if (dataGridView1.Rows[e.RowIndex].IsNewRow)
                 {
                     dataGridView1.Rows.Add();
                     dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = ofd.FileName;

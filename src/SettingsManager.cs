@@ -84,9 +84,10 @@ public sealed class SettingsManager
     }
     protected void OnChanged(EventArgs e)
     {
-        if (_Changed != null)
+        EventHandler changed = _Changed;
+        if (changed != null)
         {
-            _Changed(this, e);
+            changed(this, e);
         }
     }
 
