@@ -22,7 +22,7 @@ public sealed class MonitorSettingsForm : Form
 
         // Tracks the index of the row just added; it must stay in step with every Rows.Add call,
         // because the tags are set through this index, not through the returned row.
-        int rownum = new int();
+        int rownum = 0;
 
         dataGridView1.Rows.Add();
         dataGridView1.Rows[rownum].Cells[0].Value
@@ -156,18 +156,18 @@ public sealed class MonitorSettingsForm : Form
         ++rownum;
 
         // Shutdown and reboot.
-        using (DataGridViewRow RebootState = new DataGridViewRow())
+        using (DataGridViewRow rowRebootState = new DataGridViewRow())
         using (DataGridViewTextBoxCell RebootState_Cell0 = new DataGridViewTextBoxCell())
         using (DataGridViewCheckBoxCell RebootState_Cell1 = new DataGridViewCheckBoxCell())
         {
             RebootState_Cell0.Value
                 = (AppState.lanselect == 0) ? "Shutdown and reboot" : "关闭井重新执行";
-            RebootState.Cells.Add(RebootState_Cell0);
+            rowRebootState.Cells.Add(RebootState_Cell0);
 
             RebootState_Cell1.Value = AppState.Settings.GetSettings().REBOOT;
-            RebootState.Cells.Add(RebootState_Cell1);
+            rowRebootState.Cells.Add(RebootState_Cell1);
 
-            dataGridView1.Rows.Add(RebootState);
+            dataGridView1.Rows.Add(rowRebootState);
             dataGridView1.Rows[rownum].Cells[0].Tag = "_BootServer";
             ++rownum;
         }
@@ -208,31 +208,31 @@ public sealed class MonitorSettingsForm : Form
     // DataGridView's CellEndEdit event. 
     private void dataGridView1_CellEndEdit(object sender, DataGridViewCellEventArgs e)
     {
-        object tep = new object();
+        object tag;
 
         try
         {
             // Reads the tag from the column to the left, so this expects an edit in column 1; an
             // edit in column 0 would give index -1 and end in the catch. A row without a tag gives
-            // a null tep, and ToString then throws into the catch.
-            tep = dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex - 1].Tag;
+            // a null tag, and ToString then throws into the catch.
+            tag = dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex - 1].Tag;
 
             // Configure CPU loading warning state control.
-            if (tep.ToString() == "cpuUsageState")
+            if (tag.ToString() == "cpuUsageState")
             {
                 AppState.Settings.GetSettings().FLGCPU
                     = Convert.ToBoolean(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
             }
 
             // Configure the network upload warning state control.
-            if (tep.ToString() == "flgNetUp")
+            if (tag.ToString() == "flgNetUp")
             {
                 AppState.Settings.GetSettings().FLGNETUP
                     = Convert.ToBoolean(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
             }
 
             // Configure the network download warning state control.
-            if (tep.ToString() == "flgNetDown")
+            if (tag.ToString() == "flgNetDown")
             {
                 AppState.Settings.GetSettings().FLGNETDOWN
                     = Convert.ToBoolean(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
@@ -240,42 +240,42 @@ public sealed class MonitorSettingsForm : Form
 
             // Convert.ToInt32 throws on text that is not a whole number; the catch shows the
             // message and the setting keeps its old value.
-            if (tep.ToString() == "cpuUsage")
+            if (tag.ToString() == "cpuUsage")
             {
                 AppState.Settings.GetSettings().SUPERVISES
                     = Convert.ToInt32(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
             }
 
             // Configure the state for CPU sending out warning. 
-            if (tep.ToString() == "cpuMax")
+            if (tag.ToString() == "cpuMax")
             {
                 AppState.Settings.GetSettings().USEAGECPU
                     = Convert.ToInt32(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
             }
 
             // Configure the state for Net Up sending out warning. 
-            if (tep.ToString() == "NetUp")
+            if (tag.ToString() == "NetUp")
             {
                 AppState.Settings.GetSettings().NETUP
                     = Convert.ToInt32(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
             }
 
             // Configure the state for Net Down sending out warning. 
-            if (tep.ToString() == "NetDown")
+            if (tag.ToString() == "NetDown")
             {
                 AppState.Settings.GetSettings().NETDOWN
                     = Convert.ToInt32(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
             }
 
             // Configure the state for rebootable. 
-            if (tep.ToString() == "_BootServer")
+            if (tag.ToString() == "_BootServer")
             {
                 AppState.Settings.GetSettings().REBOOT
                     = Convert.ToBoolean(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
             }
 
             // Configure the state for Cancelable reboot. 
-            if (tep.ToString() == "_CancelServer")
+            if (tag.ToString() == "_CancelServer")
             {
                 AppState.Settings.GetSettings().CANCEL
                     = Convert.ToBoolean(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
