@@ -33,10 +33,10 @@ public sealed class ResumeProcessForm : Form
         {
             for (int ii = 0; ii < AppState.Settings.GetSettings().RESUMPROCESS.Count; ii++)
             {
-                var retum = AppState.Settings.GetSettings().RESUMPROCESS[ii];
+                var process = AppState.Settings.GetSettings().RESUMPROCESS[ii];
                 // Entries with a blank path are skipped, matching the rule in FormClosed that
                 // drops blank paths when saving.
-                if (retum.ProcessPath == null || retum.ProcessPath.Trim() == string.Empty) { continue; }
+                if (process.ProcessPath == null || process.ProcessPath.Trim() == string.Empty) { continue; }
                 // Rows.Add raises RowsAdded, which sets the defaults; they are overwritten with
                 // the saved values just after.
                 int row = dataGridView1.Rows.Add();
