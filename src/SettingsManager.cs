@@ -55,15 +55,15 @@ public sealed class SettingsManager
     /// </summary>
     public void AddChanged(EventHandler value)
     {
-        EventHandler eventHandler = _Changed;
-        EventHandler value2;
+        EventHandler current = _Changed;
+        EventHandler expected;
         do
         {
-            value2 = eventHandler;
-            EventHandler value3 = (EventHandler)Delegate.Combine(value2, value);
-            eventHandler = Interlocked.CompareExchange(ref _Changed, value3, value2);
+            expected = current;
+            EventHandler combined = (EventHandler)Delegate.Combine(expected, value);
+            current = Interlocked.CompareExchange(ref _Changed, combined, expected);
         }
-        while (eventHandler != value2);
+        while (current != expected);
     }
 
     /// <summary>
@@ -72,17 +72,17 @@ public sealed class SettingsManager
     /// </summary>
     public void RemoveChanged(EventHandler value)
     {
-        EventHandler eventHandler = _Changed;
-        EventHandler value2;
+        EventHandler current = _Changed;
+        EventHandler expected;
         do
         {
-            value2 = eventHandler;
-            EventHandler value3 = (EventHandler)Delegate.Remove(value2, value);
-            eventHandler = Interlocked.CompareExchange(ref _Changed, value3, value2);
+            expected = current;
+            EventHandler removed = (EventHandler)Delegate.Remove(expected, value);
+            current = Interlocked.CompareExchange(ref _Changed, removed, expected);
         }
-        while (eventHandler != value2);
+        while (current != expected);
     }
-    protected void OnChanged(EventArgs e)
+    private void OnChanged(EventArgs e)
     {
         EventHandler changed = _Changed;
         if (changed != null)
@@ -151,13 +151,12 @@ public sealed class SettingsManager
         FileStream fileStream = new FileStream(GetFilePath(), FileMode.Create);
         try
         {
-            FileStream stream = fileStream;
             XmlWriter xmlWriter;
             DataContractSerializer dataContractSerializer;
 
             XmlWriterSettings settings = new XmlWriterSettings();
             settings.Indent = true;
-            xmlWriter = XmlWriter.Create(stream, settings);
+            xmlWriter = XmlWriter.Create(fileStream, settings);
             try
             {
                 dataContractSerializer = new DataContractSerializer(typeof(Settings));
@@ -169,7 +168,7 @@ public sealed class SettingsManager
                 // before the FileStream is closed.
                 if (xmlWriter != null)
                 {
-                    ((IDisposable)xmlWriter).Dispose();
+                    xmlWriter.Dispose();
                 }
             }
         }
